@@ -76,6 +76,18 @@ public class Frame_Section
 }
 
 [Serializable]
+public class Column_Rebar
+{
+    public List<string> Name = new List<string>();
+    public List<float> Cover = new List<float>();
+    public List<float> REdiam = new List<float>();
+    public List<float> REstdiam = new List<float>();
+    public List<float> RCdiam = new List<float>();
+    public List<int> NumberR2Bars = new List<int>();
+    public List<int> NumberR3Bars = new List<int>();
+}
+
+[Serializable]
 public class BeamResults
 {
     public int NumberItems ;
