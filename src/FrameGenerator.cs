@@ -488,7 +488,7 @@ public class FrameGenerator : MonoBehaviour
         //Rebar para Columnas
         if (indexRebar!=-1)
         {
-            Rebar_Corner_Columna(data,indexRebar);
+            Rebar_Corner_Columna(data,indexRebar,n);
             Colum_Obj.Add(o.gameObject);
         
 
@@ -570,7 +570,7 @@ public class FrameGenerator : MonoBehaviour
 
 
 //Escritura las formas de rebar para columnas
-    void Rebar_Corner_Columna(Data data, int i)
+    void Rebar_Corner_Columna(Data data, int i, int n)
     {
         //Contenedores de los Script
         create_Concrete.Contenedores_Colimna=new Transform[4];
@@ -623,9 +623,9 @@ public class FrameGenerator : MonoBehaviour
          new Vector2(2f,6f),   
         };
 
-        // i is the column_Rebar index, reused here to read the member offset lengths.
-        create_Tie_Rebar.L1=data.frame_Data.lenghtoffsetJ[i];
-        create_Tie_Rebar.L2=data.frame_Data.lenghtoffsetI[i];
+        // The offset lengths are per member, so they are read at the member index n, not i.
+        create_Tie_Rebar.L1=data.frame_Data.lenghtoffsetJ[n];
+        create_Tie_Rebar.L2=data.frame_Data.lenghtoffsetI[n];
         
         create_Width_Rebar.createCornerRebar=create_Corner_Rebar;
         create_Width_Rebar.Arrow=pointsArrow.gameObject;

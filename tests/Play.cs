@@ -101,7 +101,7 @@ public static class Play
             new Member("B1", "VIGA", new Vector3(0, 0, 3), new Vector3(6, 0, 3)),
             new Member("B2", "VIGA", new Vector3(6, 0, 3), new Vector3(6, 5, 3)),
         },
-        new[] { ("COL", 0.4f, 0.4f), ("VIGA", 0.5f, 0.3f) }, new[] { ("COL", 3, 3) }, new float[] { 0, 6 }, new float[] { 0, 5 });
+        new[] { ("COL", 0.5f, 0.3f), ("VIGA", 0.5f, 0.3f) }, new[] { ("COL", 3, 3) }, new float[] { 0, 6 }, new float[] { 0, 5 });
 }
 
 /// <summary>
