@@ -101,8 +101,6 @@ namespace UnityEngine
         bool active = true;
         internal bool prefab;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
