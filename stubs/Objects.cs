@@ -347,7 +347,7 @@ namespace UnityEngine
             {
                 return map != null && map.TryGetValue(o, out Object mapped) ? mapped : o;
             }
-            if (value == null || type.IsValueType || type == typeof(string) || value is Object)
+            if (value == null || type.IsValueType || type == typeof(string))
             {
                 return value;
             }
