@@ -120,7 +120,10 @@ public class CreateConcrete : MonoBehaviour
             GetComponent<Expor_Data_dxf>().concrete_Point.Add(points[1].localPosition);
             GetComponent<Expor_Data_dxf>().concrete_Point.Add(points[4].localPosition);
         }
-        GetComponent<BoxCollider>().size = new Vector3(width, height, length);
+        // The collider takes the built mesh's box, so it follows the cardinal shift, the angle and
+        // the face offsets.
+        GetComponent<BoxCollider>().center = GetComponent<MeshFilter>().mesh.bounds.center;
+        GetComponent<BoxCollider>().size = GetComponent<MeshFilter>().mesh.bounds.size;
         // The average of corners 0, 1, 4 and 5 is the centre of the +Z end face.
         ObjUp.position= (points[0].position + points[1].position + points[4].position + points[5].position) / 4;
 

@@ -72,14 +72,13 @@ public class CreateCornerBotADC : MonoBehaviour
 
         foreach (Vector2 index in pointUnion)
         {
-            // Placement uses indices without the num offset, so only the ends use this set's
-            // copies.
-            var Rebar_Instance_Cor = Instantiate(rebar, points_Rebar[(int)index.x].position, Quaternion.identity, transform);
+            // Placement and ends both use this set's copies, from num on.
+            var Rebar_Instance_Cor = Instantiate(rebar, points_Rebar[(int)index.x + num].position, Quaternion.identity, transform);
             var Create_Rebar = Rebar_Instance_Cor.GetComponent<CreateRebar>();
             Rebar_Instance_Cor.name = "Corner_Rebar_";
-            float dist = Vector3.Distance(points_Rebar[(int)index.x].position, points_Rebar[(int)index.y].position);
+            float dist = Vector3.Distance(points_Rebar[(int)index.x + num].position, points_Rebar[(int)index.y + num].position);
 
-            Rebar_Instance_Cor.LookAt(points_Rebar[(int)index.y]);
+            Rebar_Instance_Cor.LookAt(points_Rebar[(int)index.y + num]);
             Rebar_Instance_Cor.position = Rebar_Instance_Cor.position + Rebar_Instance_Cor.forward * dist / 2;
             Create_Rebar.point_A = points_Rebar[(int)index.y + num];
             Create_Rebar.point_B = points_Rebar[(int)index.x + num];

@@ -71,13 +71,13 @@ public class CreateCornerTopADC : MonoBehaviour
 
         foreach (Vector2 index in pointUnion)
         {
-            // The bar body is placed from the first copy, while its ends use the copy at num.
-            var Rebar_Instance_Cor = Instantiate(rebar, points_Rebar[(int)index.x].position, Quaternion.identity, transform);
+            // The bar body and its ends both use the copy at num.
+            var Rebar_Instance_Cor = Instantiate(rebar, points_Rebar[(int)index.x + num].position, Quaternion.identity, transform);
             var Create_Rebar = Rebar_Instance_Cor.GetComponent<CreateRebar>();
             Rebar_Instance_Cor.name = "Corner_Rebar_";
-            float dist = Vector3.Distance(points_Rebar[(int)index.x].position, points_Rebar[(int)index.y].position);
+            float dist = Vector3.Distance(points_Rebar[(int)index.x + num].position, points_Rebar[(int)index.y + num].position);
 
-            Rebar_Instance_Cor.LookAt(points_Rebar[(int)index.y]);
+            Rebar_Instance_Cor.LookAt(points_Rebar[(int)index.y + num]);
             Rebar_Instance_Cor.position = Rebar_Instance_Cor.position + Rebar_Instance_Cor.forward * dist / 2;
             Create_Rebar.point_A = points_Rebar[(int)index.y + num];
             Create_Rebar.point_B = points_Rebar[(int)index.x + num];

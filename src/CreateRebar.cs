@@ -51,6 +51,8 @@ public class CreateRebar : MonoBehaviour
         // Read only after CreateTie so the texture tiling matches the bar length, e.g. 2 units
         // gives a V scale of 9.
         distA = Vector3.Distance(point[0].position, point[1].position);
+        // Each bar scales its own copy, so bars of other lengths keep their tiling.
+        material = new Material(material);
         material.SetTextureScale("_MainTex", new Vector2(1, distA * 4.5f));
     }
     public void CreateTie()
@@ -155,6 +157,8 @@ public class CreateRebar : MonoBehaviour
         }
         mf.mesh.Clear();
         mf.mesh.vertices = vertices.ToArray();
+        uvs = calluvs();
+        mf.mesh.uv = uvs;
         mf.mesh.triangles = trianglesFace.ToArray();
 
         mf.mesh.RecalculateNormals();
@@ -174,7 +178,7 @@ public class CreateRebar : MonoBehaviour
     /// </summary>
     public void Longitud_Rebar_A()
     {
-        point[0].transform.localPosition = point[0].transform.localPosition + Vector3.forward * dist_A_;
+        point[0].transform.position = point[0].transform.position + point[0].forward * dist_A_;
     }
 
     /// <summary>
@@ -183,7 +187,7 @@ public class CreateRebar : MonoBehaviour
     /// </summary>
     public void Longitud_Rebar_B()
     {
-        point[1].transform.localPosition = point[1].transform.localPosition + Vector3.forward * -dist_B_;
+        point[1].transform.position = point[1].transform.position + point[1].forward * -dist_B_;
     }
 
     /// <summary>
@@ -191,8 +195,8 @@ public class CreateRebar : MonoBehaviour
     /// </summary>
     public void Longitud_Rebar_AB()
     {
-        point[0].transform.localPosition = point[0].transform.localPosition + Vector3.forward * dist_AB_;
-        point[1].transform.localPosition = point[1].transform.localPosition + Vector3.forward * dist_AB_;
+        point[0].transform.position = point[0].transform.position + point[0].forward * dist_AB_;
+        point[1].transform.position = point[1].transform.position + point[1].forward * dist_AB_;
     }
     /// <summary>
     /// Holds one UV per vertex for a single two-ring bar (18 entries), in the same order as points.
@@ -259,6 +263,7 @@ public class CreateRebar : MonoBehaviour
 
             mf.mesh.Clear();
             mf.mesh.vertices = vertices.ToArray();
+            mf.mesh.uv = uvs;
             mf.mesh.triangles = trianglesFace.ToArray();
 
             mf.mesh.RecalculateNormals();

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -131,19 +132,17 @@ public class CreateRebarSolape : MonoBehaviour
         }
 
 
-        // The caps are fixed to blocks 0 and 1, so only the D and C ends get indices here. The A
-        // and B ends stay open.
+        // The caps close the two outer ends, D (block 0) and B (block 3); C and A are inner
+        // joints.
         for (int k = 1; k < 8; k++)
         {
             trianglesFace.Add(0);
             trianglesFace.Add(k + 1);
             trianglesFace.Add(k);
         }
-        // For i = 17 this reaches index 18, which is the centre of A's block and not part of C's
-        // ring.
-        for (int i = 8; i < 17; i++)
+        for (int i = 28; i < 35; i++)
         {
-            trianglesFace.Add(9);
+            trianglesFace.Add(27);
             trianglesFace.Add(i);
             trianglesFace.Add(i + 1);
         }
@@ -152,9 +151,9 @@ public class CreateRebarSolape : MonoBehaviour
         trianglesFace.Add(1);
         trianglesFace.Add(8);
 
-        trianglesFace.Add(9);
-        trianglesFace.Add(17);
-        trianglesFace.Add(10);
+        trianglesFace.Add(27);
+        trianglesFace.Add(35);
+        trianglesFace.Add(28);
 
         worldToLocal = transform.worldToLocalMatrix;
         for (int i = 0; i < vertices.Count; i++)
@@ -164,6 +163,9 @@ public class CreateRebarSolape : MonoBehaviour
         }
         mf.mesh.Clear();
         mf.mesh.vertices = vertices.ToArray();
+        // The two-ring UVs serve D and C, then A and B.
+        uvs = calluvs().Concat(calluvs()).ToArray();
+        mf.mesh.uv = uvs;
         mf.mesh.triangles = trianglesFace.ToArray();
 
         mf.mesh.RecalculateNormals();
@@ -174,21 +176,21 @@ public class CreateRebarSolape : MonoBehaviour
     /// </summary>
     public void Longitud_Rebar_A()
     {
-        point[0].transform.localPosition = point[0].transform.localPosition + Vector3.forward * dist_A_;
+        point[0].transform.position = point[0].transform.position + point[0].forward * dist_A_;
     }
 
     public void Longitud_Rebar_B()
     {
-        point[1].transform.localPosition = point[1].transform.localPosition + Vector3.forward * -dist_B_;
+        point[1].transform.position = point[1].transform.position + point[1].forward * -dist_B_;
     }
 
     public void Longitud_Rebar_AB()
     {
-        point[0].transform.localPosition = point[0].transform.localPosition + Vector3.forward * dist_AB_;
-        point[1].transform.localPosition = point[1].transform.localPosition + Vector3.forward * dist_AB_;
+        point[0].transform.position = point[0].transform.position + point[0].forward * dist_AB_;
+        point[1].transform.position = point[1].transform.position + point[1].forward * dist_AB_;
     }
     /// <summary>
-    /// The 18 entries cover only two rings, not all four ends.
+    /// The 18 entries cover two rings; CreateTie uses them twice for the four ends.
     /// </summary>
     Vector2[] calluvs()
     {
@@ -242,6 +244,7 @@ public class CreateRebarSolape : MonoBehaviour
 
             mf.mesh.Clear();
             mf.mesh.vertices = vertices.ToArray();
+            mf.mesh.uv = uvs;
             mf.mesh.triangles = trianglesFace.ToArray();
 
             mf.mesh.RecalculateNormals();

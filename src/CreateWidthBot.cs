@@ -73,12 +73,11 @@ public class CreateWidthBot : MonoBehaviour
 
         for (int i = 0; i < R3 - 2; i++)
         {
-            Transform rebar_lateralW = Instantiate(rebar, RW_Up[i].position, Quaternion.identity, transform);
+            Transform rebar_lateralW = Instantiate(rebar, RW_Up[i + num].position, Quaternion.identity, transform);
             CreateRebar create_Rebar = rebar_lateralW.GetComponent<CreateRebar>();
             rebar_lateralW.name = "Edge_Rebar_W_" + i;
-            float distr = Vector3.Distance(RW_Up[i].position, RW_Down[i].position);
-            // Direction and end points use i + num, but the spawn point and distr use index i, the
-            // first run's points.
+            float distr = Vector3.Distance(RW_Up[i + num].position, RW_Down[i + num].position);
+            // Spawn point, distr, direction and end points all use i + num, this run's points.
             rebar_lateralW.LookAt(RW_Down[i + num]);
             rebar_lateralW.position = rebar_lateralW.position + rebar_lateralW.forward * distr / 2;
 

@@ -77,12 +77,12 @@ public class CreateWidthTop : MonoBehaviour
         }
         for (int i = 0; i < R3 - 2; i++)
         {
-            Transform rebar_lateralW = Instantiate(rebar, RW_Up[i].position, Quaternion.identity, transform);
+            Transform rebar_lateralW = Instantiate(rebar, RW_Up[i + num].position, Quaternion.identity, transform);
             // The rebar prefab must carry CreateRebarSolape, since it is read here without a null
             // check.
             CreateRebarSolape create_Rebar = rebar_lateralW.GetComponent<CreateRebarSolape>();
             rebar_lateralW.name = "Edge_Rebar_W_" + i;
-            float distr = Vector3.Distance(RW_Up[i].position, RW_Down[i].position);
+            float distr = Vector3.Distance(RW_Up[i + num].position, RW_Down[i + num].position);
             rebar_lateralW.LookAt(RW_Down[i + num]);
             rebar_lateralW.position = rebar_lateralW.position + rebar_lateralW.forward * distr / 2;
 

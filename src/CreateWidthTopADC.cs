@@ -80,12 +80,11 @@ public class CreateWidthTopADC : MonoBehaviour
 
         for (int i = 0; i < R3 - 2; i++)
         {
-            Transform rebar_lateralW = Instantiate(rebar, RW_Up[i].position, Quaternion.identity, transform);
+            Transform rebar_lateralW = Instantiate(rebar, RW_Up[i + num].position, Quaternion.identity, transform);
             CreateRebar create_Rebar = rebar_lateralW.GetComponent<CreateRebar>();
             rebar_lateralW.name = "Edge_Rebar_W_" + i;
-            // distr is measured between entries i, while the bar's direction and ends use entries
-            // i + num.
-            float distr = Vector3.Distance(RW_Up[i].position, RW_Down[i].position);
+            // distr, the bar's direction and its ends all use entries i + num.
+            float distr = Vector3.Distance(RW_Up[i + num].position, RW_Down[i + num].position);
             rebar_lateralW.LookAt(RW_Down[i + num]);
             rebar_lateralW.position = rebar_lateralW.position + rebar_lateralW.forward * distr / 2;
 

@@ -14,10 +14,6 @@ public class Data
     public Column_Rebar column_Rebar = new Column_Rebar();
     public BeamRebar Beam_Rebar = new BeamRebar();
     public Rebardata rebardata = new Rebardata();
-    /// <summary>
-    /// Column_resultsJson has no [Serializable] attribute, so JsonUtility skips this field and it
-    /// stays empty after loading.
-    /// </summary>
     public Column_resultsJson column_resultsJson = new Column_resultsJson();
     public Planosdata planosdata = new Planosdata();
     public Area_obj_Data area_data = new Area_obj_Data();
@@ -130,6 +126,7 @@ public class BeamRebar
 
 }
 
+[Serializable]
 public class Column_resultsJson
 {
     public List<string> ColumnName = new List<string>();
@@ -187,12 +184,14 @@ public class ResultsColumn
     public string[] ErrorSummary;
     public string[] WarningSummary;
 }
+[Serializable]
 public class Liststoryscolumn
 {
     public List<string> unique = new List<string>();
     public List<string> label = new List<string>();
 
 }
+[Serializable]
 public class beamelevation{
 
     public List<float> C1= new List<float>();
@@ -216,6 +215,7 @@ public class beamelevation{
     public List<string> pier = new List<string>();
 
 }
+[Serializable]
 public class Liststorysbeam
 {
     public List<beamelevation> beam = new List<beamelevation>();
@@ -229,6 +229,7 @@ public class Wall {
     public List<List<float>> pointsX = new List<List<float>>();
     public List<List<float>> pointsY = new List<List<float>>();
 }
+[Serializable]
 public class Liststoryswall
 {
     public List<string> pier = new List<string>();
@@ -247,9 +248,8 @@ public class Planosdata
     public float Yo;
     public float RZ;
     /// <summary>
-    /// Liststoryswall, Liststoryscolumn and Liststorysbeam have no [Serializable] attribute, so
-    /// JsonUtility leaves these five lists empty. Only storys, Xo, Yo, RZ and the grid IDs and
-    /// ordinates load from the file.
+    /// JsonUtility does not read a list of lists, so Liststoryswall's pointsX1 to pointsY2 stay
+    /// empty; the rest of these five lists loads from the file.
     /// </summary>
     public List<Liststoryswall> wallselements = new List<Liststoryswall>();
     public List<Liststoryscolumn> columnsconcreteelements = new List<Liststoryscolumn>();
@@ -354,7 +354,7 @@ public class DataManager : MonoBehaviour
         
         // The path is relative to the process working directory. A missing file throws
         // FileNotFoundException, and newData then stays null.
-        StreamReader reader = new StreamReader("Model.EDXF");
+        using StreamReader reader = new StreamReader("Model.EDXF");
         string someText = reader.ReadToEnd();
         // FromJson builds a new Data, so the defaults in Data apply only to keys the file leaves
         // out.

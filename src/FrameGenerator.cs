@@ -691,8 +691,7 @@ public class FrameGenerator : MonoBehaviour
         int NumberR2Bars= 4;//Numero de varillas en altura cada lado
         //Rebar de los Trapecios//
         int NumberR3Bars_Top_ADC= 5;//Numero de varillas en ancho Top
-        // Bottom ADC count; the width ADC builders below still receive the plain Top and Bot
-        // counts.
+        // Bottom ADC count; the width ADC builders below receive the ADC counts.
         int NumberR3Bars_Bot_ADC= 4;//Numero de varillas en ancho Bot
         create_Corner_Top.Arrow=pointsArrow.gameObject;
         create_Corner_Top.rebar=rebar;
@@ -798,7 +797,7 @@ public class FrameGenerator : MonoBehaviour
         create_Width_Top_ADC.Arrow=pointsArrow.gameObject;
         create_Width_Top_ADC.rebar=rebar;
         create_Width_Top_ADC.length=create_Concrete.length;
-        create_Width_Top_ADC.NumberR3Bars=NumberR3Bars_Top;
+        create_Width_Top_ADC.NumberR3Bars=NumberR3Bars_Top_ADC;
         create_Width_Top_ADC.REdiam=REdiam;
         create_Width_Top_ADC.pointRebarW=new Vector2[]
         {
@@ -810,7 +809,7 @@ public class FrameGenerator : MonoBehaviour
         create_Width_Bot_ADC.Arrow=pointsArrow.gameObject;
         create_Width_Bot_ADC.rebar=rebar;
         create_Width_Bot_ADC.length=create_Concrete.length;
-        create_Width_Bot_ADC.NumberR3Bars=NumberR3Bars_Bot;
+        create_Width_Bot_ADC.NumberR3Bars=NumberR3Bars_Bot_ADC;
         create_Width_Bot_ADC.REdiam=REdiam;
         create_Width_Bot_ADC.pointRebarW=new Vector2[]
         {

@@ -66,8 +66,10 @@ public class ViweCameraImg : MonoBehaviour
     /// </summary>
     public void CameraPointsViwe()
     {
-        // The main-view list is rebuilt on each call.
+        // The main-view list and the grid groups are rebuilt on each call.
         data.vectorViwe.Clear();
+        data.gripsX.Clear();
+        data.gripsY.Clear();
        
 
       // A group is added for each grid value even when no column matches it, so group order

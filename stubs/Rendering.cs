@@ -11,6 +11,15 @@ namespace UnityEngine
     {
         readonly Dictionary<string, Vector2> textureScales = new Dictionary<string, Vector2>();
 
+        public Material() { }
+
+        // A copy of source, with its name and texture scales.
+        public Material(Material source)
+        {
+            name = source.name;
+            textureScales = new Dictionary<string, Vector2>(source.textureScales);
+        }
+
         public void SetTextureScale(string name, Vector2 scale) => textureScales[name] = scale;
     }
 
@@ -25,6 +34,25 @@ namespace UnityEngine
         public Vector3[] normals { get => (Vector3[])meshNormals.Clone(); set => meshNormals = (Vector3[])value.Clone(); }
         public Vector2[] uv { get => (Vector2[])meshUv.Clone(); set => meshUv = (Vector2[])value.Clone(); }
         public int[] triangles { get => (int[])meshTriangles.Clone(); set => meshTriangles = (int[])value.Clone(); }
+
+        // The box round the vertices, in the mesh's own space, as it stands after they were set.
+        public Bounds bounds
+        {
+            get
+            {
+                if (meshVertices.Length == 0)
+                {
+                    return new Bounds();
+                }
+                Vector3 min = meshVertices[0], max = meshVertices[0];
+                foreach (Vector3 v in meshVertices)
+                {
+                    min = new Vector3(MathF.Min(min.x, v.x), MathF.Min(min.y, v.y), MathF.Min(min.z, v.z));
+                    max = new Vector3(MathF.Max(max.x, v.x), MathF.Max(max.y, v.y), MathF.Max(max.z, v.z));
+                }
+                return new Bounds { center = (min + max) / 2, size = max - min };
+            }
+        }
 
         public void Clear()
         {
@@ -48,6 +76,11 @@ namespace UnityEngine
             }
             meshNormals = sums.Select(s => s.normalized).ToArray();
         }
+    }
+
+    public struct Bounds
+    {
+        public Vector3 center, size;
     }
 
     public class MeshFilter : Component
@@ -78,9 +111,10 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        [SerializeField] Vector3 m_Size = new Vector3(1, 1, 1);
+        [SerializeField] Vector3 m_Size = new Vector3(1, 1, 1), m_Center;
 
         public Vector3 size { get => m_Size; set => m_Size = value; }
+        public Vector3 center { get => m_Center; set => m_Center = value; }
     }
 
     public class SphereCollider : Collider { }

@@ -46,6 +46,10 @@ public class SceneTests
         Play.Check(new Vector3(6, 0.15f, 2.5f), beam.p0);
         Play.Check(new Vector3(0.2f, 0.15f, 2.5f), beam.p3);
         Play.Check(new Vector3(0.2f, -0.15f, 3), beam.p6);
+        // The collider fits the shifted, shortened box, in the beam's own axes.
+        BoxCollider box = scene.Member("B1").GetComponent<BoxCollider>();
+        Play.Check(new Vector3(0, -0.25f, 0.1f), box.center);
+        Play.Check(new Vector3(0.3f, 0.5f, 5.8f), box.size);
 
         Assert.Equal(new[] { "0%", "50%", "100%" }, loading);
         Assert.False(scene.carga.activeSelf);
@@ -129,6 +133,21 @@ public class SceneTests
         Assert.Equal(0, Shown<CreateTie>(b1));
         Assert.Empty(c2.transform.GetComponentsInChildren<CreateRebar>(true));
         Assert.Equal(c2.GetComponent<CreateConcrete>().material, c2.GetComponent<MeshRenderer>().material);
+        Assert.Equal(4, b1.transform.GetComponentInChildren<CreateWidthBotADC>().NumberR3Bars);
+        // Every bar of every run sits midway between its own ends, its mesh mapped for the texture;
+        // a lap bar's caps close its two outer ends, D (vertex 0) and B (vertex 27).
+        foreach (CreateRebar bar in b1.transform.GetComponentsInChildren<CreateRebar>())
+        {
+            Play.Check((bar.point_A.position + bar.point_B.position) / 2, bar.transform.position);
+            Assert.Equal(18, bar.mf.mesh.uv.Length);
+        }
+        foreach (CreateRebarSolape lap in b1.transform.GetComponentsInChildren<CreateRebarSolape>())
+        {
+            Play.Check((lap.point_A.position + lap.point_B.position) / 2, lap.transform.position);
+            Assert.Equal(36, lap.mf.mesh.uv.Length);
+            Assert.Contains(27, lap.mf.mesh.triangles);
+            Assert.DoesNotContain(9, lap.mf.mesh.triangles);
+        }
 
         scene.Command("press DesactivarConcrete");
         Assert.Equal(0, Shown<CreateRebar>(c1) + Shown<CreateTie>(c1) + Shown<CreateRebar>(b1));
@@ -179,6 +198,8 @@ public class SceneTests
     public void Job8_LoadingEndsWithTheExport()
     {
         Scene scene = Play.Model(Play.Portico(), exporter: "#!/bin/sh\ntouch launched\n");
+        // A second export writes the same groups again, not twice as many.
+        Camera.main.GetComponent<ViweCameraImg>().CameraPointsViwe();
 
         DatosPorticos2D view = JsonUtility.FromJson<DatosPorticos2D>(File.ReadAllText("Data_element.dt"));
         // Grid x = 0 holds C1; x = 6 holds C2 and B2 (along Y); y = 0 holds C1, C2 and B1.
@@ -228,7 +249,9 @@ public class SceneTests
         bar.Longitud_Rebar_A();
         EngineHost.Frame();
         Assert.Equal(0.5f, Vector3.Distance(a, bar.point[0].position), 4);
+        Assert.Equal(Vector3.Distance(a, b) - 0.5f, Vector3.Distance(bar.point[0].position, b), 4);
         Assert.Equal(b, bar.point[1].position);
+        Assert.Equal(18, bar.mf.mesh.uv.Length);
         Play.Check(bar.transform.worldToLocalMatrix.MultiplyPoint3x4(bar.point[0].position), bar.mf.mesh.vertices[0]);
         Assert.True(bar.point_A.GetComponent<MeshRenderer>().enabled);
         Assert.Equal(bar.material_Select, bar.GetComponent<MeshRenderer>().material);
