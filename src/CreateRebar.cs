@@ -130,9 +130,8 @@ public class CreateRebar : MonoBehaviour
             trianglesFace.Add(k + 1);
             trianglesFace.Add(k);
         }
-        // Fan cap at the second end around vertex 9. For i = 17 it uses index 18, so this cap only
-        // fits exactly two ends.
-        for (int i = 8; i < 17; i++)
+        // Fan cap at the second end around vertex 9, over its ring 10 to 17.
+        for (int i = 10; i < 17; i++)
         {
             trianglesFace.Add(9);
             trianglesFace.Add(i);
