@@ -122,8 +122,9 @@ public class CreateConcrete : MonoBehaviour
         }
         // The collider takes the built mesh's box, so it follows the cardinal shift, the angle and
         // the face offsets.
-        GetComponent<BoxCollider>().center = GetComponent<MeshFilter>().mesh.bounds.center;
-        GetComponent<BoxCollider>().size = GetComponent<MeshFilter>().mesh.bounds.size;
+        Bounds bounds = GetComponent<MeshFilter>().mesh.bounds;
+        GetComponent<BoxCollider>().center = bounds.center;
+        GetComponent<BoxCollider>().size = bounds.size;
         // The average of corners 0, 1, 4 and 5 is the centre of the +Z end face.
         ObjUp.position= (points[0].position + points[1].position + points[4].position + points[5].position) / 4;
 
