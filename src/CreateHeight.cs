@@ -40,18 +40,17 @@ public class CreateHeight : MonoBehaviour
             // at 0.5, 1.0 and 1.5, leaving out both ends.
             for (int i = 1; i < NumberR2Bars - 1; i++)
             {
-                GameObject gameObject = Instantiate(Arrow, transform);
-                gameObject.name = "RH" + i;
-                gameObject.transform.position = points_Rebar[(int)pointRebarH[j].x].position + points_Rebar[(int)pointRebarH[j].x].forward * i * dist / (NumberR2Bars - 1);
-                gameObject.transform.position = points_Rebar[(int)pointRebarH[j].x].position + points_Rebar[(int)pointRebarH[j].x].forward * i * dist / (NumberR2Bars - 1);
-                RH.Add(gameObject.transform);
+                GameObject arrowClone = Instantiate(Arrow, transform);
+                arrowClone.name = "RH" + i;
+                arrowClone.transform.position = points_Rebar[(int)pointRebarH[j].x].position + points_Rebar[(int)pointRebarH[j].x].forward * i * dist / (NumberR2Bars - 1);
+                RH.Add(arrowClone.transform);
 
                 // The first two edges' points fill RH_Up and the rest go to RH_Down, so
                 // pointRebarH must list the two upper edges before the lower ones.
                 if (RH_Up.Count < (NumberR2Bars - 2) * 2) 
-                { RH_Up.Add(gameObject.transform); }
+                { RH_Up.Add(arrowClone.transform); }
                 else 
-                { RH_Down.Add(gameObject.transform); }
+                { RH_Down.Add(arrowClone.transform); }
             }
         }
         // Bar i joins RH_Up[i] to RH_Down[i], so matching points must come from edges listed in

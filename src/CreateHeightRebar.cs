@@ -42,9 +42,8 @@ public class CreateHeightRebar : MonoBehaviour
             // distance / (NumberR2Bars - 1). Example: 4 bars over 0.30 gives 0.10 and 0.20.
             for (int i = 1; i < NumberR2Bars - 1; i++)
             {
-                GameObject arrowClone; arrowClone = arrowClone = Instantiate(Arrow, transform);
+                GameObject arrowClone = Instantiate(Arrow, transform);
                 arrowClone.name = "RH" + i;
-                arrowClone.transform.position = createCornerRebar.points_Rebar[(int)Collocacion.x].position + createCornerRebar.points_Rebar[(int)Collocacion.x].forward * (i) * distanceRebarH / (NumberR2Bars - 1);
                 arrowClone.transform.position = createCornerRebar.points_Rebar[(int)Collocacion.x].position + createCornerRebar.points_Rebar[(int)Collocacion.x].forward * (i) * distanceRebarH / (NumberR2Bars - 1);
                 // The first 2 * (NumberR2Bars - 2) markers fill RH_Up and the rest fill RH_Down,
                 // so pointRebarH should list two up sides and then two down sides.

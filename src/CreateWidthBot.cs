@@ -45,17 +45,17 @@ public class CreateWidthBot : MonoBehaviour
             // two thirds of the edge.
             for (int i = 1; i < R3 - 1; i++)
             {
-                GameObject gameObject = Instantiate(Arrow, transform);
-                gameObject.name = "RW" + i;
-                gameObject.transform.position = points_Rebar[(int)pointRebarW[j].x].position + points_Rebar[(int)pointRebarW[j].x].forward * i * dist / (R3 - 1);
-                RW.Add(gameObject.transform);
+                GameObject arrowClone = Instantiate(Arrow, transform);
+                arrowClone.name = "RW" + i;
+                arrowClone.transform.position = points_Rebar[(int)pointRebarW[j].x].position + points_Rebar[(int)pointRebarW[j].x].forward * i * dist / (R3 - 1);
+                RW.Add(arrowClone.transform);
                 
                 // RW_Up fills up to num + R3 - 2 entries, so only the first edge in pointRebarW
                 // feeds the up list in each run.
                 if (RW_Up.Count < R3 - 2 + num)
-                { RW_Up.Add(gameObject.transform); }                
+                { RW_Up.Add(arrowClone.transform); }                
                 else 
-                { RW_Down.Add(gameObject.transform); }
+                { RW_Down.Add(arrowClone.transform); }
             }
         }
 

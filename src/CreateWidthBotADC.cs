@@ -54,17 +54,17 @@ public class CreateWidthBotADC : MonoBehaviour
             float dist = Vector3.Distance(points_Rebar[(int)pointRebarW[j].x].position, points_Rebar[(int)pointRebarW[j].y].position);
             for (int i = 1; i < R3 - 1; i++)
             {
-                GameObject gameObject = Instantiate(Arrow, transform);
-                gameObject.name = "RW_" + i;
-                gameObject.transform.position = points_Rebar[(int)pointRebarW[j].x].position + points_Rebar[(int)pointRebarW[j].x].forward * i * dist / (R3 - 1);
-                RW.Add(gameObject.transform);
+                GameObject arrowClone = Instantiate(Arrow, transform);
+                arrowClone.name = "RW_" + i;
+                arrowClone.transform.position = points_Rebar[(int)pointRebarW[j].x].position + points_Rebar[(int)pointRebarW[j].x].forward * i * dist / (R3 - 1);
+                RW.Add(arrowClone.transform);
 
                 // Only the first edge in pointRebarW fills RW_Up in each run; the rest go to
                 // RW_Down.
                 if (RW_Up.Count < R3 - 2 + num)
-                { RW_Up.Add(gameObject.transform); }
+                { RW_Up.Add(arrowClone.transform); }
                 else
-                { RW_Down.Add(gameObject.transform); }
+                { RW_Down.Add(arrowClone.transform); }
             }
         }
 

@@ -41,13 +41,13 @@ public class CreateWidthTop : MonoBehaviour
             float dist = Vector3.Distance(points_Rebar[(int)pointRebarW[j].x].position, points_Rebar[(int)pointRebarW[j].y].position);
             for (int i = 1; i < R3 - 1; i++)
             {
-                GameObject gameObject = Instantiate(Arrow, transform);
-                gameObject.name = "RW_" + i;
-                gameObject.transform.position = points_Rebar[(int)pointRebarW[j].x].position + points_Rebar[(int)pointRebarW[j].x].forward * i * dist / (R3 - 1);
+                GameObject arrowClone = Instantiate(Arrow, transform);
+                arrowClone.name = "RW_" + i;
+                arrowClone.transform.position = points_Rebar[(int)pointRebarW[j].x].position + points_Rebar[(int)pointRebarW[j].x].forward * i * dist / (R3 - 1);
                 if (RW_Up.Count < R3 - 2 + num)
-                { RW_Up.Add(gameObject.transform); }
+                { RW_Up.Add(arrowClone.transform); }
                 else
-                { RW_Down.Add(gameObject.transform); }
+                { RW_Down.Add(arrowClone.transform); }
 
                 // An empty point is made for each arrow and split into RW_C and RW_D by the same
                 // count rule as RW_Up and RW_Down.
