@@ -47,15 +47,15 @@ public class CreateRebar : MonoBehaviour
         point_B.forward = -point_B.forward;
         point.Add(point_A);
         point.Add(point_B);
-        CreateTie();
-        // Read only after CreateTie so the texture tiling matches the bar length, e.g. 2 units
+        Create_Rebar();
+        // Read only after Create_Rebar so the texture tiling matches the bar length, e.g. 2 units
         // gives a V scale of 9.
         distA = Vector3.Distance(point[0].position, point[1].position);
         // Each bar scales its own copy, so bars of other lengths keep their tiling.
         material = new Material(material);
         material.SetTextureScale("_MainTex", new Vector2(1, distA * 4.5f));
     }
-    public void CreateTie()
+    public void Create_Rebar()
     {
         // Eight angles, 0 to 315 in 45 degree steps, give an octagonal cross section.
         for (int i = 0; i < 360; i += 45)

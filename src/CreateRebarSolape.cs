@@ -64,14 +64,14 @@ public class CreateRebarSolape : MonoBehaviour
         point.Add(point_A);
         point.Add(point_B);
 
-        CreateTie();
+        Create_Rebar();
 
         // Measures D to C only, so the texture tiling follows the first segment and not the total
         // length.
         distA = Vector3.Distance(point[0].position, point[1].position);
         material.SetTextureScale("_MainTex", new Vector2(1, distA * 4.5f));
     }
-    public void CreateTie()
+    public void Create_Rebar()
     {
         for (int i = 0; i < 360; i += 45)
         {
@@ -190,7 +190,7 @@ public class CreateRebarSolape : MonoBehaviour
         point[1].transform.position = point[1].transform.position + point[1].forward * dist_AB_;
     }
     /// <summary>
-    /// The 18 entries cover two rings; CreateTie uses them twice for the four ends.
+    /// The 18 entries cover two rings; Create_Rebar uses them twice for the four ends.
     /// </summary>
     Vector2[] calluvs()
     {
@@ -229,7 +229,7 @@ public class CreateRebarSolape : MonoBehaviour
 
         if (edit_Rebar_Logitud == true)
         {
-            // vertices must still have one entry per point, as set up in CreateTie.
+            // vertices must still have one entry per point, as set up in Create_Rebar.
             for (int i = 0; i < points.Count; i++)
             {
                 vertices[i] = points[i].position;
