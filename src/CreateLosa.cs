@@ -54,7 +54,7 @@ public class CreateLosa : MonoBehaviour
             Triangles.Add(7); Triangles.Add(5); Triangles.Add(3); Triangles.Add(7); Triangles.Add(3); Triangles.Add(1);
         }
         #endregion
-        Mesh msh = new Mesh(); transform.GetComponent<MeshFilter>();
+        Mesh msh = new Mesh();
         // The filter and renderer are added as a pair when either one is missing.
         if (transform.GetComponent<MeshFilter>() == false || transform.GetComponent<MeshRenderer>() == false)
         {

@@ -151,8 +151,7 @@ public class CreateRebar : MonoBehaviour
         worldToLocal = transform.worldToLocalMatrix;
         for (int i = 0; i < vertices.Count; i++)
         {
-            Vector3 p = worldToLocal.MultiplyPoint3x4(vertices[i]);
-            vertices[i] = p;
+            vertices[i] = worldToLocal.MultiplyPoint3x4(vertices[i]);
         }
         mf.mesh.Clear();
         mf.mesh.vertices = vertices.ToArray();
@@ -202,7 +201,7 @@ public class CreateRebar : MonoBehaviour
     /// </summary>
     Vector2[] calluvs()
     {
-        Vector2[] uvss =
+        return new Vector2[]
         {
                 new Vector2(0.50f, 0),
                 new Vector2(0.50f, 0.006637f),
@@ -223,7 +222,6 @@ public class CreateRebar : MonoBehaviour
                 new Vector2(0.25f, 0.999858f),
                 new Vector2(0.12507f, 0.999858f),
         };
-        return uvss;
     }
     /// <summary>
     /// distA is updated every frame, but the texture scale is only set once in Start.
@@ -251,8 +249,7 @@ public class CreateRebar : MonoBehaviour
             worldToLocal = transform.worldToLocalMatrix;
             for (int i = 0; i < vertices.Count; i++)
             {
-                Vector3 p = worldToLocal.MultiplyPoint3x4(vertices[i]);
-                vertices[i] = p;
+                vertices[i] = worldToLocal.MultiplyPoint3x4(vertices[i]);
             }
             // The collider is not re-baked from the new mesh here, so it keeps the shape it was
             // built with.

@@ -158,8 +158,7 @@ public class CreateRebarSolape : MonoBehaviour
         worldToLocal = transform.worldToLocalMatrix;
         for (int i = 0; i < vertices.Count; i++)
         {
-            Vector3 p = worldToLocal.MultiplyPoint3x4(vertices[i]);
-            vertices[i] = p;
+            vertices[i] = worldToLocal.MultiplyPoint3x4(vertices[i]);
         }
         mf.mesh.Clear();
         mf.mesh.vertices = vertices.ToArray();
@@ -194,7 +193,7 @@ public class CreateRebarSolape : MonoBehaviour
     /// </summary>
     Vector2[] calluvs()
     {
-        Vector2[] uvss =
+        return new Vector2[]
         {
                 new Vector2(0.50f, 0),
                 new Vector2(0.50f, 0.006637f),
@@ -215,7 +214,6 @@ public class CreateRebarSolape : MonoBehaviour
                 new Vector2(0.25f, 0.999858f),
                 new Vector2(0.12507f, 0.999858f),
         };
-        return uvss;
     }
 
 
@@ -238,8 +236,7 @@ public class CreateRebarSolape : MonoBehaviour
             worldToLocal = transform.worldToLocalMatrix;
             for (int i = 0; i < vertices.Count; i++)
             {
-                Vector3 p = worldToLocal.MultiplyPoint3x4(vertices[i]);
-                vertices[i] = p;
+                vertices[i] = worldToLocal.MultiplyPoint3x4(vertices[i]);
             }
 
             mf.mesh.Clear();

@@ -72,25 +72,11 @@ public class CreateTie : MonoBehaviour {
             trianglesFace.Add((c - 1) * 9 + 1);
         }
 
-        // This UV array is never assigned to the mesh.
-        Vector2[] uvs =
-          {
-            new Vector2(0, 1),
-            new Vector2(0, 1),
-            new Vector2(0, 1),
-            new Vector2(0, 1),
-            new Vector2(0, 1),
-            new Vector2(0, 1),
-            new Vector2(0, 1),
-            new Vector2(0, 1),
-        };
-
         // Tie points are parented to other objects, so their world positions are converted into
         // this object's local space.
         Matrix4x4 worldToLocal = transform.worldToLocalMatrix;
         for (int i = 0; i < vertices.Count; i++) {
-            Vector3 p = worldToLocal.MultiplyPoint3x4(vertices[i]);
-            vertices[i] = p;
+            vertices[i] = worldToLocal.MultiplyPoint3x4(vertices[i]);
         }
         mf.mesh.Clear();
         mf.mesh.vertices = vertices.ToArray();

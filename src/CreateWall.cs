@@ -51,7 +51,7 @@ public class CreateWall : MonoBehaviour
             Triangles.Add(7); Triangles.Add(5); Triangles.Add(3); Triangles.Add(7); Triangles.Add(3); Triangles.Add(1);
         }
         #endregion
-        Mesh msh = new Mesh(); transform.GetComponent<MeshFilter>();
+        Mesh msh = new Mesh();
         // Missing components are added here before the mesh is assigned and the material is set.
         if (transform.GetComponent<MeshFilter>() == false || transform.GetComponent<MeshRenderer>() == false)
         {

@@ -355,10 +355,9 @@ public class DataManager : MonoBehaviour
         // The path is relative to the process working directory. A missing file throws
         // FileNotFoundException, and newData then stays null.
         using StreamReader reader = new StreamReader("Model.EDXF");
-        string someText = reader.ReadToEnd();
         // FromJson builds a new Data, so the defaults in Data apply only to keys the file leaves
         // out.
-        newData = JsonUtility.FromJson<Data>(someText);
+        newData = JsonUtility.FromJson<Data>(reader.ReadToEnd());
     }
 }
 

@@ -442,9 +442,7 @@ public class FrameGenerator : MonoBehaviour
         create_Concrete.cardinal=data.frame_Data.CardinalPoint[n];
         create_Concrete.LocalOrientacion=data.frame_Data.csys[n].ToString();
         // Length is taken between the raw end points, without the face offsets.
-        float distancia = Vector3.Distance(point_Data_A[n], point_Data_B[n]);
-        
-        create_Concrete.length=distancia;
+        create_Concrete.length=Vector3.Distance(point_Data_A[n], point_Data_B[n]);
         create_Concrete.angles = angle;
         // In the local system the offsets are read in Z, Y, X order; otherwise they get the same Y
         // and Z swap as the end points.
@@ -509,9 +507,6 @@ public class FrameGenerator : MonoBehaviour
 
     public void Colum_Obj_Act()
     {
-        // act is never read; the method only hides columns.
-        bool act=false;
-        act=!act;
         foreach (GameObject objecto in Colum_Obj)
         {
             objecto.SetActive(false);
@@ -538,9 +533,6 @@ public class FrameGenerator : MonoBehaviour
 
      public void Colum_Obj_Des()
     {
-        // act is never read; the method only shows columns.
-        bool act=false;
-        act=!act;
         foreach (GameObject objecto in Colum_Obj)
         {
             objecto.SetActive(true);

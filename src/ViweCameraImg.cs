@@ -157,9 +157,8 @@ public class ViweCameraImg : MonoBehaviour
         }
 
 
-        string json = JsonUtility.ToJson(data);
         // A relative path resolves against the working directory; each call overwrites the file.
-        System.IO.File.WriteAllText("Data_element.dt", json);
+        System.IO.File.WriteAllText("Data_element.dt", JsonUtility.ToJson(data));
 
     }
 
