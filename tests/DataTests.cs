@@ -6,7 +6,7 @@ using Xunit;
 public class DataTests
 {
     [Fact]
-    public void Job1_DataManagerLoadsTheModelFileIntoData()
+    public void DataManagerLoadsTheModelFileIntoData()
     {
         Play.Folder(@"{
             ""frame_Data"": { ""NumberNames"": 2, ""MyName"": [""C1"", ""B1""], ""Point2Z"": [3, 3.5], ""csys"": [""Local"", ""Global""],
@@ -37,7 +37,7 @@ public class DataTests
     }
 
     [Fact]
-    public void Job1_WithoutAModelFileNewDataStaysNull()
+    public void WithoutAModelFileNewDataStaysNull()
     {
         Directory.SetCurrentDirectory(Directory.CreateTempSubdirectory().FullName);
         EngineHost.NewScene();
@@ -45,7 +45,7 @@ public class DataTests
     }
 
     [Fact]
-    public void Job11_SimpleJsonParsesTextAndRejectsMalformedText()
+    public void SimpleJsonParsesTextAndRejectsMalformedText()
     {
         Assert.Equal(@"{""a"":[1,2.5,""x""],""b"":{""c"":null}}", SimpleJSON.JSON.Parse(@"{ ""a"": [1, 2.5, ""x""], ""b"": { ""c"": null } }").ToString());
         Assert.ThrowsAny<Exception>(() => SimpleJSON.JSON.Parse(@"{ ""a"": [1, 2"));

@@ -26,7 +26,7 @@ public class SceneTests
     static int Shown<T>(GameObject member) => member.transform.GetComponentsInChildren<T>().Length;
 
     [Fact]
-    public void Job2_MembersAreBuiltWithTheirCornersAndTheLoadingBarRunsToTheEnd()
+    public void MembersAreBuiltWithTheirCornersAndTheLoadingBarRunsToTheEnd()
     {
         Data data = Play.Frames(new[]
             {
@@ -59,7 +59,7 @@ public class SceneTests
     }
 
     [Fact]
-    public void Job3_AreasMakeAWallASlabOrNothing()
+    public void AreasMakeAWallASlabOrNothing()
     {
         Data data = WithAreas(Play.Portico(),
             (1, new float[] { 0, 6, 6, 0 }, new float[] { 0, 0, 0, 0 }, new float[] { 0, 0, 3, 3 }, 0.2),
@@ -80,7 +80,7 @@ public class SceneTests
     }
 
     [Fact]
-    public void Job4_ClicksSectionButtonsAndEscapeSelect()
+    public void ClicksSectionButtonsAndEscapeSelect()
     {
         Scene scene = Play.Model(Play.Portico());
         GameObject c1 = scene.Member("C1"), b1 = scene.Member("B1");
@@ -106,7 +106,7 @@ public class SceneTests
     }
 
     [Fact]
-    public void Job5_ActivateConcreteShowsTheReinforcementOfTheSelectedMembers()
+    public void ActivateConcreteShowsTheReinforcementOfTheSelectedMembers()
     {
         Scene scene = Play.Model(Play.Portico());
         GameObject c1 = scene.Member("C1"), c2 = scene.Member("C2"), b1 = scene.Member("B1");
@@ -155,7 +155,7 @@ public class SceneTests
     }
 
     [Fact]
-    public void Job6_ButtonCenterCentresOnTheSelectionOrGoesBack()
+    public void ButtonCenterCentresOnTheSelectionOrGoesBack()
     {
         Scene scene = Play.Model(Play.Portico());
         scene.Command("press C1");
@@ -173,7 +173,7 @@ public class SceneTests
     }
 
     [Fact]
-    public void Job7_ColumnsBeamsAndSlabsHideAndShow()
+    public void ColumnsBeamsAndSlabsHideAndShow()
     {
         Scene scene = Play.Model(Losa(Play.Portico()));
         GameObject[] columns = { scene.Member("C1"), scene.Member("C2") }, beams = { scene.Member("B1"), scene.Member("B2") };
@@ -195,7 +195,7 @@ public class SceneTests
     }
 
     [Fact]
-    public void Job8_LoadingEndsWithTheExport()
+    public void LoadingEndsWithTheExport()
     {
         Scene scene = Play.Model(Play.Portico(), exporter: "#!/bin/sh\ntouch launched\n");
         // A second export writes the same groups again, not twice as many.
@@ -220,7 +220,7 @@ public class SceneTests
     }
 
     [Fact]
-    public void Job9_TheExportWindowCancelsOrQuits()
+    public void TheExportWindowCancelsOrQuits()
     {
         Scene scene = Play.Model(Play.Portico());
         scene.Command("press Cancel");
@@ -235,7 +235,7 @@ public class SceneTests
     }
 
     [Fact]
-    public void Job10_EditModeMovesABarEndAndRebuildsItsMesh()
+    public void EditModeMovesABarEndAndRebuildsItsMesh()
     {
         Scene scene = Play.Model(Play.Portico());
         scene.Command("press C1");
