@@ -107,7 +107,7 @@ public class CreateConcrete : MonoBehaviour
         points[4].position = p4 + Cp[cardinal];
         points[7].position = p7 + Cp[cardinal];
         points[3].position = p3 + Cp[cardinal];
-        Obj.transform.localPosition = new Vector3(0, 0, 0);
+        Obj.transform.localPosition = Vector3.zero;
         // Create rewrites the corner positions, so it must run before the export data and ObjUp
         // below are read.
         Create();
